@@ -113,7 +113,7 @@ namespace eu.oblavia.apps.lorlabex
 
                 Intent nextActivity = new Intent(this, typeof(showWeb));
                 nextActivity.PutExtra("portal", portalname);
-                nextActivity.PutExtra("url", webportal);
+                nextActivity.PutExtra("urlAnmeldung", webportal);
                 StartActivity(nextActivity);
             };
 

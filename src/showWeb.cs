@@ -5,6 +5,7 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Webkit;
+using System.Net;
 
 namespace eu.oblavia.apps.lorlabex
 {
