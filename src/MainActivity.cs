@@ -28,7 +28,7 @@ namespace eu.oblavia.apps.lorlabex
             var lorlabexLogo = FindViewById<Android.Widget.ImageView>(Resource.Id.icon);
 
             // string des abrufenden Portals wird ausgelesen
-            string portalname = Intent.GetStringExtra("portal") ?? "Lorlabex.com";
+            string portalname = Intent.GetStringExtra("portal") ?? "lorlabex.com";
             // User-Einstellung wird ausgelesen
             ISharedPreferences spData = GetSharedPreferences("AppData", FileCreationMode.Private);
             string urlB64 = spData.GetString(portalname, "Keine Url vorhanden.");

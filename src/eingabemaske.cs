@@ -2,6 +2,7 @@ using Android.App;
 using Android.OS;
 using Android.Graphics;
 using Android.Content;
+using System.Threading.Tasks;
 
 namespace eu.oblavia.apps.lorlabex
 {
@@ -40,7 +41,7 @@ namespace eu.oblavia.apps.lorlabex
 
 
             // Portal kommt als String und nicht als String Resource
-            var portalname = Intent.GetStringExtra("portal") ?? "Lorlabex.com";
+            var portalname = Intent.GetStringExtra("portal") ?? "lorlabex.com";
 
             // anhand des abrufenden Portals wird das LorlabexLogo ausgetauscht
             if (portalname == "elrenix.fr")
@@ -70,7 +71,7 @@ namespace eu.oblavia.apps.lorlabex
 
 
             // button wird basierend auf dem Aufruf geändert
-            button.Click += (sender, e) =>
+            button.Click += async (sender, e) =>
             {
                 var text = benutzername.Text;
                 var text2 = passwort.Text;
@@ -84,7 +85,7 @@ namespace eu.oblavia.apps.lorlabex
                         string url = HelperClass.kodierung(text, text2, portalname);
 
                         // überprüft, ob Daten registriert wurden
-                        if (!HelperClass.checkLogin(url))
+                        if (!await Task.Run(() => HelperClass.checkLogin(url)))
                         {
                             // wenn falsche Zugangsdaten, erfolgt Meldung
                             fehlermeldung.RequestFocus();
@@ -149,7 +150,7 @@ namespace eu.oblavia.apps.lorlabex
         // wenn ueber Backbutton verlassen wird, dann wird der vorherige String wieder uebergeben
         public override void OnBackPressed()
         {
-            var portalname = Intent.GetStringExtra("portal") ?? "Lorlabex.com";
+            var portalname = Intent.GetStringExtra("portal") ?? "lorlabex.com";
             Intent nextActivity = new Intent(this, typeof(MainActivity));
             nextActivity.PutExtra("portal", portalname);
             StartActivity(nextActivity);

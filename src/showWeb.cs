@@ -17,7 +17,7 @@ namespace eu.oblavia.apps.lorlabex
         // global web container
         WebView webview;
 
-        protected override void OnCreate(Bundle bundle)
+        protected override async void OnCreate(Bundle bundle)
         {
             base.OnCreate(bundle);
 
@@ -66,7 +66,7 @@ namespace eu.oblavia.apps.lorlabex
                 // aufbereitung der URL mit parameter
                 WebRequest request = WebRequest.Create(aufrufurl);
                 request.Method = "GET";
-                using (WebResponse response = request.GetResponse())
+                using (WebResponse response = await request.GetResponseAsync())
                 {
                     fertigurl = response.ResponseUri.ToString();
                 }
@@ -85,7 +85,7 @@ namespace eu.oblavia.apps.lorlabex
             else
             {
                 // wenn nicht, dann zurueck zum Portal
-                var portalname = Intent.GetStringExtra("portal") ?? "Lorlabex.com";
+                var portalname = Intent.GetStringExtra("portal") ?? "lorlabex.com";
                 Intent nextActivity = new Intent(this, typeof(MainActivity));
                 nextActivity.PutExtra("portal", portalname);
                 StartActivity(nextActivity);

@@ -1,10 +1,14 @@
 // Stand-in of the Android framework (Android.App, Android.OS): activities, dialogs, and the host that
 // plays the phone's part for the launcher and the tests. No Android workload or device exists here.
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using Android.Content;
 using Android.Content.PM;
@@ -16,6 +20,24 @@ using Android.Widget;
 namespace Android.OS
 {
     public class Bundle { }
+
+    public class NetworkOnMainThreadException : Exception { }
+
+    // Android since API 11: the app may not reach the network from its main thread; its requests come through here
+    sealed class StrictMode : IWebRequestCreate
+    {
+        public WebRequest Create(Uri uri) => new Request(WebRequest.CreateHttp(uri));
+
+        sealed class Request(WebRequest request) : WebRequest
+        {
+            public override string Method { get => request.Method; set => request.Method = value; }
+
+            public override WebResponse GetResponse() =>
+                SynchronizationContext.Current is Android.App.Looper ? throw new NetworkOnMainThreadException() : request.GetResponse();
+
+            public override Task<WebResponse> GetResponseAsync() => request.GetResponseAsync();
+        }
+    }
 }
 
 namespace Android.App
@@ -107,19 +129,56 @@ namespace Android.App
         }
     }
 
+    // The app's main thread: what the app awaits there comes back to it in turn, and each step of the user's
+    // ends once the app's async handlers are done, as the user waits for the screen.
+    sealed class Looper : SynchronizationContext
+    {
+        readonly BlockingCollection<(SendOrPostCallback Callback, object State)> queue = new();
+        int running;
+
+        public override void Post(SendOrPostCallback d, object state) => queue.Add((d, state));
+
+        public override void OperationStarted() => running++;
+
+        public override void OperationCompleted() => running--;
+
+        public void Run(Action step)
+        {
+            var caller = Current;
+            SetSynchronizationContext(this);
+            try
+            {
+                step();
+                while (running > 0 || queue.Count > 0)
+                {
+                    var (callback, state) = queue.Take();
+                    callback(state);
+                }
+            }
+            finally
+            {
+                SetSynchronizationContext(caller);
+            }
+        }
+    }
+
     // The phone's side, for the launcher and the tests: what shows, and the user's taps, typing and keys.
     public static class Host
     {
+        static readonly Looper main = new();
+
         public static Activity Foreground { get; private set; }
         public static AlertDialog Dialog { get; internal set; }
         public static bool InBackground { get; internal set; }
 
+        static Host() => WebRequest.RegisterPrefix("http://", new StrictMode());
+
         // the phone's launcher starts the app at its MainLauncher activity
-        public static Activity Launch(Assembly app)
+        public static void Launch(Assembly app)
         {
             Dialog = null;
             InBackground = false;
-            return Start(new Intent(null, app.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true)));
+            main.Run(() => Start(new Intent(null, app.GetTypes().Single(t => t.GetCustomAttribute<ActivityAttribute>()?.MainLauncher == true))));
         }
 
         public static Activity Start(Intent intent)
@@ -134,26 +193,26 @@ namespace Android.App
             Foreground.FindViewById<View>(Foreground.Resources.GetIdentifier(id, "id", null)) ?? throw new ArgumentException("no view " + id + " on this screen");
 
         // a showing dialog's button by its text, else a view by its id name
-        public static void Tap(string name)
+        public static void Tap(string name) => main.Run(() =>
         {
             var button = Dialog?.buttons.FirstOrDefault(b => b.Text == name);
             if (button?.Handler != null)
                 button.Value.Handler(Dialog, EventArgs.Empty);
             else
                 View(name).PerformClick();
-        }
+        });
 
-        public static void Type(string id, string text)
+        public static void Type(string id, string text) => main.Run(() =>
         {
             var field = (TextView)View(id);
             field.RequestFocus();
             field.Text = text;
-        }
+        });
 
-        public static void Back() => Foreground.OnBackPressed();
+        public static void Back() => main.Run(Foreground.OnBackPressed);
 
         // the user follows a link inside the page
-        public static void Open(string url) => Foreground.views.OfType<WebView>().Single().LoadUrl(url);
+        public static void Open(string url) => main.Run(() => Foreground.views.OfType<WebView>().Single().LoadUrl(url));
 
         public static string Screen()
         {
