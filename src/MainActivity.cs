@@ -20,8 +20,8 @@ namespace eu.oblavia.apps.lorlabex
             SetContentView(Resource.Layout.Main);
 
             // Elemente definieren
-            var einmaligEinloggen = FindViewById<Android.Widget.Button>(Resource.Id.goToUrl);
-            var dauerhaftEinloggen = FindViewById<Android.Widget.Button>(Resource.Id.einmaligEinloggen);
+            var goToUrl = FindViewById<Android.Widget.Button>(Resource.Id.goToUrl);
+            var einmaligEinloggen = FindViewById<Android.Widget.Button>(Resource.Id.einmaligEinloggen);
             var zugangsdatenAendern = FindViewById<Android.Widget.Button>(Resource.Id.datenAendern);
             var neuanmeldung = FindViewById<Android.Widget.Button>(Resource.Id.neuanmeldung);
             var zurueck = FindViewById<Android.Widget.Button>(Resource.Id.zurueckZurUebersicht);
@@ -36,17 +36,17 @@ namespace eu.oblavia.apps.lorlabex
             // anhand des abrufenden Portals wird das Logo und das Wording der Buttons angepasst
             if (portalname == "elrenix.fr")
             {
-                einmaligEinloggen.SetText(Resource.String.mit_gespeicherten_daten_zu_elrenix);
+                goToUrl.SetText(Resource.String.mit_gespeicherten_daten_zu_elrenix);
                 lorlabexLogo.SetImageResource(Resource.Drawable.elrenix);
             }
 
             if (portalname == "sysavik.it")
             {
-                einmaligEinloggen.SetText(Resource.String.mit_gespeicherten_daten_zu_sysavik);
+                goToUrl.SetText(Resource.String.mit_gespeicherten_daten_zu_sysavik);
                 lorlabexLogo.SetImageResource(Resource.Drawable.sysavik);
             }
 
-            dauerhaftEinloggen.Click += (sender, e) =>
+            einmaligEinloggen.Click += (sender, e) =>
             {
                 // fuehrt zu eingabe der Zugangsdaten ueber direkten Intent
                 Intent nextActivity = new Intent(this, typeof(eingabemaske));
@@ -55,7 +55,7 @@ namespace eu.oblavia.apps.lorlabex
                 StartActivity(nextActivity);
             };
 
-            einmaligEinloggen.Click += (sender, e) =>
+            goToUrl.Click += (sender, e) =>
             {
                 // wenn leer, fuehrt zu eingabe der Zugangsdaten über einen fehleintrag
                 if (urlB64 == "Keine Url vorhanden.")
