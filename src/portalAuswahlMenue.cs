@@ -14,14 +14,14 @@ namespace eu.oblavia.apps.lorlabex
             SetContentView(Resource.Layout.portalAuswahl);
 
             // buttons anlegen
-            var ch = FindViewById<Android.Widget.Button>(Resource.Id.lorlabex_com);
+            var com = FindViewById<Android.Widget.Button>(Resource.Id.lorlabex_com);
             var de = FindViewById<Android.Widget.Button>(Resource.Id.lorlabex_de);
             var at = FindViewById<Android.Widget.Button>(Resource.Id.lorlabex_at);
             var fr = FindViewById<Android.Widget.Button>(Resource.Id.elrenix_fr);
             var it = FindViewById<Android.Widget.Button>(Resource.Id.sysavik_it);
 
             // die Weiterleitungen
-            ch.Click += (sender, e) =>
+            com.Click += (sender, e) =>
             {
                 // Intent direkt und mit string als String portal
                 Android.Content.Intent nextActivity = new Android.Content.Intent(this, typeof(MainActivity));
