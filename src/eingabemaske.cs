@@ -73,16 +73,16 @@ namespace eu.oblavia.apps.lorlabex
             // button wird basierend auf dem Aufruf geändert
             button.Click += async (sender, e) =>
             {
-                var text = benutzername.Text;
-                var text2 = passwort.Text;
+                var name = benutzername.Text;
+                var pass = passwort.Text;
 
                 // erste Prüfung des Benutzernamens
-                if (text != "")
+                if (name != "")
                 {
                     // zweite Prüfung auf Passwort
-                    if (text2 != "")
+                    if (pass != "")
                     {
-                        string url = HelperClass.kodierung(text, text2, portalname);
+                        string url = HelperClass.kodierung(name, pass, portalname);
 
                         // überprüft, ob Daten registriert wurden
                         if (!await Task.Run(() => HelperClass.checkLogin(url)))
