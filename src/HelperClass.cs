@@ -43,7 +43,7 @@ namespace eu.oblavia.apps.lorlabex
 
         public static bool checkLogin(string url)
         {
-            string risultato = "";
+            string ergebnis = "";
 
             var target = url;
             var request = WebRequest.Create(target);
@@ -51,12 +51,12 @@ namespace eu.oblavia.apps.lorlabex
 
             using (WebResponse response = request.GetResponse())
             {
-                risultato = response.ResponseUri.ToString();
+                ergebnis = response.ResponseUri.ToString();
                 target = System.Uri.UnescapeDataString(target);
             }
 
             // wenn Ergebnis gleich geht es weiter, wenn nicht, dann mit falschen Zugangsdaten oder Datenloeschung
-            if (risultato == target)
+            if (ergebnis == target)
             {
                 return false;
             }
