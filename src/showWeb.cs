@@ -23,7 +23,6 @@ namespace eu.oblavia.apps.lorlabex
 
             string aufrufurl = Intent.GetStringExtra("url") ?? "";
             string manuellURL = Intent.GetStringExtra("urlAnmeldung") ?? "";
-            string portalname = Intent.GetStringExtra("portal") ?? "";
             string fertigurl = "";
 
             //aktiviert den Ladebalken
